@@ -75,7 +75,7 @@ namespace DrawMethod_Y_DB_N
                     new Point(DB1X1P1 - DBFHW3,DBL+ DBFHH,    ((YP1Z1  +DBH2-DBH3) / Math.Cos(r2) - (DB1X1P1 - DBH2X1P2 + DBHWX1 - DBFHW3) * Math.Tan(r2)) ),
                     new Point(DB1X1P1 - DBFHW3,DBL+ DBFHH,    ((YP1Z1  +DBH2) / Math.Cos(r2) - (DB1X1P1 - DBH2X1P2 + DBHWX1 - DBFHW3) * Math.Tan(r2)) ),
                 };
-                ulong[] objids11 = new ulong[]
+                ulong[] plineIds = new ulong[]
                 {
                         CCreateObject.CreatePline(ref points1[0],4,true),
 
@@ -84,14 +84,14 @@ namespace DrawMethod_Y_DB_N
                         CCreateObject.CreatePline(ref points3[0],4,true),
                 };
 
-                ulong[] loftIds1 = new ulong[] { objids11[0], objids11[1] };
-                ulong[] loftIds2 = new ulong[] { objids11[1], objids11[2] };
-                ulong[] solidId1 = new ulong[] { CCreateObject.LoftSolid(ref loftIds1[0], 2), CCreateObject.LoftSolid(ref loftIds2[0], 2) };
+                ulong[] loftIds1 = new ulong[] { plineIds[0], plineIds[1] };
+                ulong[] loftIds2 = new ulong[] { plineIds[1], plineIds[2] };
+                ulong[] solidIds = new ulong[] { CCreateObject.LoftSolid(ref loftIds1[0], 2), CCreateObject.LoftSolid(ref loftIds2[0], 2) };
 
-                ulong unionId = CCreateObject.BoolUnion(ref solidId1[0], 2);
-                CCreateObject.ObjectDelete(objids11[0]);
-                CCreateObject.ObjectDelete(objids11[1]);
-                CCreateObject.ObjectDelete(objids11[2]);
+                ulong unionId = CCreateObject.BoolUnion(ref solidIds[0], 2);
+                CCreateObject.ObjectDelete(plineIds[0]);
+                CCreateObject.ObjectDelete(plineIds[1]);
+                CCreateObject.ObjectDelete(plineIds[2]);
 
                 CCreateObject.ObjectTransform_Z(unionId, dBjd);
 
@@ -104,8 +104,8 @@ namespace DrawMethod_Y_DB_N
                 {
                     Tools.AddXData(unionId, x.Key, x.Value.ToString());
                 }
-                Color colors = (Color)new WebColorConverter().ConvertFromString(s["color"]);
-                Tools.SetObjectColor(unionId, colors.R, colors.G, colors.B);
+                Color color = (Color)new WebColorConverter().ConvertFromString(s["color"]);
+                Tools.SetObjectColor(unionId, color.R, color.G, color.B);
             });
         }
     }
